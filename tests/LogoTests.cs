@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class LogoTests
+{
+    [Fact]
+    public void LogoOpensTheSceneAtBuildIndexOneAfterSevenSeconds()
+    {
+        Host.Reset("Logo", "MainMenu");
+        new GameObject("logo").AddComponent<LogoVM>();
+        Host.Run(6.9f);
+        Assert.Equal("Logo", SceneManager.GetActiveScene().name);
+        Host.Run(0.2f);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+    }
+}

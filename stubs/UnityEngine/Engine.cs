@@ -63,7 +63,7 @@ namespace UnityEngine
         /// <summary>Sends the app to the background (true) or brings it back (false).</summary>
         public static void ApplicationPause(bool paused)
         {
-            foreach (var script in Engine.scripts.ToList().Where(Engine.Runs))
+            foreach (var script in Engine.scripts.ToList().Where(s => s.started && Engine.Runs(s)))
                 Engine.Call(script, "OnApplicationPause", paused);
         }
     }

@@ -341,9 +341,9 @@ public class MainMover : MonoBehaviour {
 		} else {
 			
 			if((transform.position.x + 1) % 9 == 0) {
-				a = (int)transform.position.x - 1;
-			} else if(transform.position.x % 9 == 0) {
 				a = (int)transform.position.x + 1;
+			} else if((transform.position.x - 1) % 9 == 0) {
+				a = (int)transform.position.x - 1;
 			}
 
 			transform.position = new Vector3(a, transform.position.y, transform.position.z);

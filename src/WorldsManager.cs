@@ -27,9 +27,8 @@ public class WorldsManager : MonoBehaviour {
 
 		medals = 0;
 		
-		// Counts medals for level keys 0 through 29. The episode counts below start at 1, so key 0
-		// adds only to this total.
-		for(int i = 0; i < 30; i++) {
+		// Counts medals for level keys 1 through 30, the same keys as the episode counts below.
+		for(int i = 1; i <= 30; i++) {
 			if(PlayerPrefs.GetInt("MedalForLevel_" + i.ToString()) == 1) {
 				medals++;
 			}

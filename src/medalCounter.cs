@@ -5,8 +5,8 @@ public class MedalCounter : MonoBehaviour {
 	int medals;
 
 	void Start () {
-		// Counts medals for keys 0 to 29 only.
-		for(int i=0;i<30;i++){
+		// Counts medals for keys 1 to 30, one for each level.
+		for(int i=1;i<=30;i++){
 			if(PlayerPrefs.GetInt("MedalForLevel_"+i)==1){
 				medals+=1;
 			}

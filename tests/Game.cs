@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Xunit;
 
 /// <summary>Starts the game afresh at a scene that the example builds, and reads what it shows.</summary>
 static class Game
@@ -9,8 +11,10 @@ static class Game
     public static void Start(string scene)
     {
         PlayerPrefs.DeleteAll();
+        UnityEngine.Random.InitState(1);
         GlobalGameStateManager.lastSaveTime = 0;
         WinLevelPlane.canAnimateWinScreen = false;
+        BombScript.canExploade = false;
         GameOverText.canAnimateLoseScreen = false;
         Scenes.Open(scene);
     }
@@ -35,6 +39,32 @@ static class Game
     public static GameObject Find(string name) => GameObject.Find(name);
 
     public static string Text(string name) => Find(name).GetComponent<TextMesh>().text;
+
+    public static Renderer Look(string name) => Find(name).GetComponent<Renderer>();
+
+    public static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == name);
+
+    public static GameObject Monster<T>() where T : Component => GameObject.FindGameObjectsWithTag("monster").First(o => o.GetComponent<T>());
+
+    /// <summary>Drags a new bomb from the bomb button so that it lands at (x, z).</summary>
+    public static void PlaceBomb(float x, float z) => Play.Drag("_bomb", x, z - 1.3f);
+
+    public static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True((expected - actual).magnitude < 0.001f, $"expected {expected}, was {actual}");
+    }
+
+    /// <summary>The effect hides itself within the time given, and is removed half a second later.</summary>
+    public static void HidesThenGoes(GameObject effect, float within)
+    {
+        var renderer = effect.GetComponent<Renderer>();
+        for (float end = Time.time + within; renderer.enabled; Host.Frame())
+            Assert.True(Time.time < end);
+        Host.Run(0.45f);
+        Assert.True(effect);
+        Host.Run(0.1f);
+        Assert.False(effect);
+    }
 
     /// <summary>What the game logs while the action runs.</summary>
     public static string Log(Action action)

@@ -18,3 +18,13 @@ public class LogoTests
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
     }
 }
+
+public class StringToIntTests
+{
+    [Fact]
+    public void StringToIntLogsTheDigitsOfItsString()
+    {
+        Game.Start("Logo");
+        Assert.Contains("Result to INT: 12345", Game.Log(Host.Frame));
+    }
+}

@@ -276,6 +276,7 @@ public static class Scenes
         return prefab;
     }
 
+    /// <summary>An object at a world point; given a width or depth, it is a flat plate of that size.</summary>
     static GameObject Obj(string name, float x, float y, float z, GameObject parent = null, float width = 1, float depth = 1)
     {
         var o = new GameObject(name);

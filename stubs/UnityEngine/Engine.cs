@@ -105,6 +105,7 @@ namespace UnityEngine
             float delta = Host.frameLength * Time.timeScale;
             Time.time += delta;
             Time.timeSinceLevelLoad += delta;
+            Time.deltaTime = delta;
 
             foreach (var s in scripts.ToList().Where(s => !s.awoken && !s.destroyed && s.gameObject.activeInHierarchy))
             {
@@ -137,11 +138,10 @@ namespace UnityEngine
             CallAll("LateUpdate");
 
             Input.EndFrame();
-            foreach (var d in doomed.Where(d => d.time <= Time.time).ToList())
-            {
-                doomed.Remove(d);
+            var due = doomed.Where(d => d.time <= Time.time).ToList();
+            doomed.RemoveAll(d => d.time <= Time.time);
+            foreach (var d in due)
                 Kill(d.target);
-            }
             SceneManager.LoadPending();
         }
 

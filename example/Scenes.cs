@@ -150,6 +150,20 @@ public static class Scenes
             guide.bombIcon = Seen(Obj("bombIcon", 8, 4, -5, guide.gameObject));
         }
 
+        // The sound and splash prefabs that the bodies on the board share.
+        GameObject pech = Sfx("pech", true, false, false), ouch = Sfx("ouch", false, true, false), death = Sfx("death", false, false, true), splash = Splash();
+        GameObject Monster(float x, float z)
+        {
+            var monster = Body("monster", x, z);
+            monster.tag = "monster";
+            var ai = Add<BadguyAI>(monster);
+            ai.pechSfxObj = pech;
+            ai.ouchSfxObj = ouch;
+            ai.deathSfxObj = death;
+            ai.waterSplash = splash;
+            return monster;
+        }
+
         // The board: three monsters close together, so that one bomb at (1, 2) reaches them all.
         var breathing = Monster(-1, 1);
         var face = Add<BreathAnimation>(Seen(Obj("face", -1, 1.1f, 1, breathing)));
@@ -169,8 +183,8 @@ public static class Scenes
         var goodguy = Add<GoodguyAI>(Body("goodguy", -6, 3));
         goodguy.gameObject.tag = "goodguy";
         goodguy.attitudeTextures = new[] { Tex("happy"), Tex("afraid") };
-        goodguy.deathSfxObj = Sfx("death", false, false, true);
-        goodguy.waterSplash = Splash();
+        goodguy.deathSfxObj = death;
+        goodguy.waterSplash = splash;
         var eyes = Add<AnimatedAtlasWithDelay>(Seen(Obj("eyes", -6, 1.1f, 3, goodguy.gameObject)));
         eyes.uvAnimationTileX = 4;
         eyes.uvAnimationTileY = 1;
@@ -189,22 +203,10 @@ public static class Scenes
         var water = Seen(Trigger("water", 0, -5.25f, 24, 1.5f));
         water.tag = "waterLevel";
         water.GetComponent<Collider>().size = new Vector3(1, 400, 1);
-        Add<WaterLevel>(water).waterSplash = Splash();
+        Add<WaterLevel>(water).waterSplash = splash;
         var ripples = Add<AnimatedAtlas>(water);
         ripples.uvAnimationTileX = 4;
         ripples.uvAnimationTileY = 2;
-    }
-
-    static GameObject Monster(float x, float z)
-    {
-        var monster = Body("monster", x, z);
-        monster.tag = "monster";
-        var ai = Add<BadguyAI>(monster);
-        ai.pechSfxObj = Sfx("pech", true, false, false);
-        ai.ouchSfxObj = Sfx("ouch", false, true, false);
-        ai.deathSfxObj = Sfx("death", false, false, true);
-        ai.waterSplash = Splash();
-        return monster;
     }
 
     /// <summary>A solid object with a body, resting on the board.</summary>

@@ -1,11 +1,8 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class EffectsTests
 {
-    static GameObject Newest(string name) => GameObject.FindGameObjectsWithTag("Untagged").Last(o => o.name == name);
-
     [Theory]
     [InlineData(7, "NPC-Fly")]
     [InlineData(22, "NPC-Candy")]
@@ -20,7 +17,7 @@ public class EffectsTests
         var npc = Game.Find(creature);
         Play.Tap(npc.transform.position.x, npc.transform.position.z);
         Assert.False(npc);
-        Game.HidesThenGoes(Newest(creature == "NPC-Fly" ? "flyExplosion" : "candyExplosion"), 1);
+        Game.HidesThenGoes(Game.Newest(creature == "NPC-Fly" ? "flyExplosion" : "candyExplosion"), 1);
 
         for (int frame = 0; frame < 1800 && Game.Count(creature) == 0; frame++)
             Host.Frame();

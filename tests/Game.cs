@@ -42,7 +42,19 @@ static class Game
 
     public static Renderer Look(string name) => Find(name).GetComponent<Renderer>();
 
-    public static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == name);
+    static GameObject[] Untagged => GameObject.FindGameObjectsWithTag("Untagged");
+
+    public static int Count(string name) => Untagged.Count(o => o.name == name);
+
+    public static GameObject Newest(string name) => Untagged.Last(o => o.name == name);
+
+    /// <summary>Puts the pointer down over the object and holds it there for a frame.</summary>
+    public static void Press(string name)
+    {
+        var point = Find(name).transform.position;
+        Host.PointerDown(Play.ScreenPoint(point.x, point.z));
+        Host.Frame();
+    }
 
     public static GameObject Monster<T>() where T : Component => GameObject.FindGameObjectsWithTag("monster").First(o => o.GetComponent<T>());
 

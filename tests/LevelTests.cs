@@ -9,8 +9,7 @@ public class LevelTests
     public void BombsAreDraggedFromTheButtonAndSetDownOnAFreeSpot()
     {
         Game.StartLevel(2);
-        Host.PointerDown(Play.ScreenPoint(8, -6.6f));
-        Host.Frame();
+        Game.Press("_bomb");
         Assert.True(Game.Find("sceneBomb"));
         Assert.Equal("1", Game.Text("bombCounter"));
         Host.PointerMove(Play.ScreenPoint(2, -2));
@@ -22,9 +21,8 @@ public class LevelTests
         Assert.Equal(Color.white, Game.Look("sceneBomb").material.color);
         Assert.True(Bomb.finalPlacement);
 
-        Host.PointerDown(Play.ScreenPoint(8, -6.6f));
-        Host.Frame();
-        var second = GameObject.FindGameObjectsWithTag("Untagged")[^1].GetComponent<BombScript>();
+        Game.Press("_bomb");
+        var second = Game.Newest("sceneBomb").GetComponent<BombScript>();
         Host.PointerMove(Play.ScreenPoint(1, 1.7f));
         Host.Run(0.1f);
         Game.Near(new Vector3(1, 1.2f, 3), second.transform.position);
@@ -47,8 +45,7 @@ public class LevelTests
     public void TheTntButtonAndTheBKeyBlastTheBodiesNearTheBomb()
     {
         Game.StartLevel(2);
-        Host.PointerDown(Play.ScreenPoint(10.16f, -6.6f));
-        Host.Frame();
+        Game.Press("_tnt");
         Assert.Equal("tntPressed", Game.Look("_tnt").material.mainTexture.name);
         Host.PointerUp();
         Host.Run(0.2f);

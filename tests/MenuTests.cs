@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,7 +55,7 @@ public class MenuTests
         Assert.Equal(3, Game.Count("NPC-Crow"));
 
         // The newest crow is still near the edge, away from the buttons.
-        var crow = GameObject.FindGameObjectsWithTag("Untagged").Last(o => o.name == "NPC-Crow").transform.position;
+        var crow = Game.Newest("NPC-Crow").transform.position;
         Assert.Contains("Touch On CROW", Game.Log(() => Play.Tap(crow.x, crow.z)));
         Assert.Equal(2, Game.Count("NPC-Crow"));
         Game.HidesThenGoes(Game.Find("crowExplosion"), 1);

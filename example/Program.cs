@@ -1,7 +1,8 @@
 /*
  * The console example: does the engine's part for the scripts in src/. It starts at the first
- * scene of the build list (or at the scene named as its argument) and plays by commands typed on
- * standard input, one a line:
+ * scene of the build list (or at the scene named as its first argument, on a screen of the size
+ * WIDTHxHEIGHT given as its second, 1280x800 if none), keeps PlayerPrefs in playerprefs.txt in the
+ * folder it runs from, and plays by commands typed on standard input, one a line:
  *   tap NAME          press and release over the named object
  *   drag NAME X Z     press over NAME, move to the world point X Z over several frames, release
  *   key K             press and release a key (A, B, P, T)
@@ -20,7 +21,11 @@ static class Program
     static void Main(string[] args)
     {
         SceneManager.sceneLoaded += scene => Console.WriteLine("scene " + scene.name);
+        Host.KeepPlayerPrefsIn("playerprefs.txt");
         Scenes.Open(args.Length > 0 ? args[0] : Scenes.BuildList[0]);
+        var size = args.Length > 1 ? args[1].Split('x') : new string[0];
+        if (size.Length == 2 && int.TryParse(size[0], out var width) && int.TryParse(size[1], out var height))
+            Host.SetScreen(width, height);
         string line;
         while (!Host.quit && (line = Console.ReadLine()) != null)
         {

@@ -46,6 +46,9 @@ namespace UnityEngine
             Screen.height = height;
         }
 
+        /// <summary>Keeps PlayerPrefs in this file between runs, as a phone keeps them; without it they live in memory.</summary>
+        public static void KeepPlayerPrefsIn(string path) => PlayerPrefs.KeepIn(path);
+
         public static void Frame() => Engine.Frame();
 
         public static void Run(float seconds)

@@ -2,6 +2,8 @@
 // rendering and audio components, which draw nothing and play no sound.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 
 namespace UnityEngine
@@ -125,13 +127,42 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static string file;
 
         public static int GetInt(string key) => values.TryGetValue(key, out var v) && v is int i ? i : 0;
-        public static void SetInt(string key, int value) => values[key] = value;
+        public static void SetInt(string key, int value) => Set(key, value);
         public static float GetFloat(string key) => values.TryGetValue(key, out var v) && v is float f ? f : 0;
-        public static void SetFloat(string key, float value) => values[key] = value;
+        public static void SetFloat(string key, float value) => Set(key, value);
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteAll() => values.Clear();
+
+        public static void DeleteAll()
+        {
+            values.Clear();
+            Save();
+        }
+
+        /// <summary>Keeps the values in a file from now on, one "key, int or float, value" a line, tab-separated; reads it if it is there.</summary>
+        internal static void KeepIn(string path)
+        {
+            file = path;
+            values.Clear();
+            if (!File.Exists(path))
+                return;
+            foreach (var fields in File.ReadAllLines(path).Select(line => line.Split('\t')))
+                values[fields[0]] = fields[1] == "float" ? (object)float.Parse(fields[2], CultureInfo.InvariantCulture) : int.Parse(fields[2], CultureInfo.InvariantCulture);
+        }
+
+        static void Set(string key, object value)
+        {
+            values[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
+            if (file != null)
+                File.WriteAllLines(file, values.Select(pair => pair.Key + "\t" + (pair.Value is float ? "float" : "int") + "\t" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture)));
+        }
     }
 
     public static class Debug

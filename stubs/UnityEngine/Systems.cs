@@ -123,7 +123,7 @@ namespace UnityEngine
         public static void Quit() => Host.quit = true;
     }
 
-    /// <summary>Kept in memory for the run.</summary>
+    /// <summary>Kept in memory for the run, and in a file as well once the host names one.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();

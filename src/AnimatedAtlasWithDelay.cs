@@ -20,6 +20,7 @@ public class AnimatedAtlasWithDelay : MonoBehaviour
     float vIndex;
     Vector2 offset;
     private bool doAnimCycle = true;
+    private float passStart;
 
     void Start()
     {
@@ -27,6 +28,7 @@ public class AnimatedAtlasWithDelay : MonoBehaviour
         // seconds, fixed for the object's lifetime.
         animationCycleDelay = Random.Range(2, 6);
         totalTiles = uvAnimationTileX * uvAnimationTileY;
+        passStart = Time.time;
     }
 
     void Update()
@@ -40,7 +42,7 @@ public class AnimatedAtlasWithDelay : MonoBehaviour
     void animate()
     {
         // Calculate index
-        index = (int)(Time.time * framesPerSecond);
+        index = (int)((Time.time - passStart) * framesPerSecond);
         index = index % (uvAnimationTileX * uvAnimationTileY);
 
         // Size of every tile
@@ -56,8 +58,7 @@ public class AnimatedAtlasWithDelay : MonoBehaviour
         GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
         GetComponent<Renderer>().material.SetTextureScale("_MainTex", size);
 
-        // The tile comes from global time, not from when the pass resumed, so after a pause the
-        // sheet picks up at whatever tile the clock points to.
+        // The tile comes from the time since the pass began, so each pass plays every tile.
         if (index >= totalTiles - 1)
         {
             // During the pause the top-left tile is shown, using the tile scale set above.
@@ -70,6 +71,7 @@ public class AnimatedAtlasWithDelay : MonoBehaviour
     IEnumerator reactiveAnim()
     {
         yield return new WaitForSeconds(animationCycleDelay);
+        passStart = Time.time;
         doAnimCycle = true;
     }
 }

@@ -2,8 +2,8 @@
  * Handles a bomb that the player drags with the left mouse button and then sets down. While the
  * button is held and canBombMove is set, the bomb follows the cursor. Once released it stops
  * moving, and it is nudged by placeFree each frame until checkFree reports a free spot. When the
- * static canExploade flag is set, or B is released, FixedUpdate gives every rigidbody within
- * _radius an explosion impulse and destroys the bomb.
+ * static canExploade flag is set, as releasing B also does, FixedUpdate gives every rigidbody
+ * within _radius an explosion impulse and destroys the bomb.
  */
 using UnityEngine;
 
@@ -42,6 +42,10 @@ public class BombScript : MonoBehaviour
 
     void Update()
     {
+        // Releasing B also detonates, whether or not placement is final. Key-up is read here, on
+        // the frame it happens, since a frame may run no physics step.
+        if (Input.GetKeyUp(KeyCode.B))
+            canExploade = true;
         if (Input.GetMouseButton(0) && canBombMove)
         {
             bombMovemnt();
@@ -112,8 +116,7 @@ public class BombScript : MonoBehaviour
         // Keeps the red or white tint up to date each physics step until placement is final.
         if(!finalPlacement)
             checkFree();
-        // Releasing B also detonates, whether or not placement is final.
-        if (canExploade || Input.GetKeyUp(KeyCode.B))
+        if (canExploade)
         {
             explosionPos = transform.position;
             colliders = Physics.OverlapSphere(explosionPos, _radius);

@@ -16,7 +16,7 @@ public class FixButtonPositionOnAllResolutions : MonoBehaviour {
         float width = Screen.width;
         float height = Screen.height;
         float ratio = width / height;
-        // Ratios from 1.60 up to 1.67 need no shift; ratios outside 1.30 to 1.78 match no branch
+        // Ratios above 1.60 up to 1.67 need no shift; ratios outside 1.30 to 1.78 match no branch
         // and also leave positionFix at 0.
         if (ratio <= 1.67f && ratio > 1.6f)
         {

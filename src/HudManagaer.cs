@@ -130,9 +130,9 @@ public class HudManagaer : MonoBehaviour
 	
 	void OnApplicationPause (bool _pauseStatus)
 	{
-		// Acts only when the app goes to the background, and toggles the same way as the pause
-		// button, so a game already paused is unpaused.
-		if(_pauseStatus)
+		// Acts only when the app goes to the background during play, and pauses the same way as
+		// the pause button; a game already paused stays paused.
+		if(_pauseStatus && currentPage == Page.PLAY)
 		{
 			print ("paused");
 			switch (currentPage) 

@@ -148,7 +148,7 @@ public class MainMover : MonoBehaviour {
 
 				// The band chosen by the drag distance decides how far the snap travels so it
 				// lands on the next stop. For example, a drag of 2.5 from 0 ends at -2.5; the band
-				// sets 6, and Floor(-2.5 - 6) = -9. Distances above 18 keep the previous value.
+				// sets 6, and Floor(-2.5 - 6) = -9.
 				if(Mathf.Abs(transform.position.x - previousX) > 0f) {
 					if(Mathf.Abs(transform.position.x - previousX) <= 1f) {
 						jumpOffset = 8;
@@ -256,6 +256,11 @@ public class MainMover : MonoBehaviour {
 						jumpOffset = 0;
 
 					}
+				}
+
+				// Longer drags follow the same pattern, which repeats every 9 units.
+				if(Mathf.Abs(transform.position.x - previousX) > 18f) {
+					jumpOffset = (9 - (int)Mathf.Ceil(Mathf.Abs(transform.position.x - previousX)) % 9) % 9;
 				}
 
 				// Moving left (x below previousX) snaps further left, and moving right snaps

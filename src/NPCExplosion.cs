@@ -1,7 +1,7 @@
 /*
- * Plays an explosion sprite sheet. Each Update picks a frame from Time.time times framesPerSecond,
- * modulo tileX*tileY, and sets the texture scale and offset. On the last frame it hides the
- * renderer and destroys the object half a second later.
+ * Plays an explosion sprite sheet. Each Update picks a frame from the time since Start times
+ * framesPerSecond, modulo tileX*tileY, and sets the texture scale and offset. On the last frame it
+ * hides the renderer and destroys the object half a second later.
  */
 using UnityEngine;
 using System.Collections;
@@ -17,17 +17,19 @@ public class NPCExplosion : MonoBehaviour
     private float vIndex;
 	private Vector2 offset;
 	public float framesPerSecond = 20f;
+	private float startTime;
 
 	void Start () 
 	{
 		GetComponent<Renderer>().enabled = true;
+		startTime = Time.time;
 	}
 
 	void Update () 
 	{
-		// The frame comes from global time, not time since spawn, so playback starts on whatever
-		// frame the clock gives. tileX and tileY must both be above zero.
-		index = (int)(Time.time * framesPerSecond);
+		// The frame comes from the time since spawn, so playback starts on the first frame. tileX
+		// and tileY must both be above zero.
+		index = (int)((Time.time - startTime) * framesPerSecond);
 		index = index%(tileX*tileY);
 
 		size = new Vector2 (1f/tileX, 1f/tileY);

@@ -29,10 +29,9 @@ public class TntCrate : MonoBehaviour {
 	}
 
 	IEnumerator explosionRoutine(){
-		// hasExploded is only set after the delay, so several coroutines may start in that window;
-		// each applies force before the object is gone.
-		yield return new WaitForSeconds(explodeDelay);
+		// hasExploded is set before the delay, so a knock starts one coroutine only.
 		hasExploded=true;
+		yield return new WaitForSeconds(explodeDelay);
 		explosionPos = transform.position;
 		colliders = Physics.OverlapSphere(explosionPos,_radius);
 		var explosionFXobj = Instantiate(explosionFX,transform.position,transform.rotation);

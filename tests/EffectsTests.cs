@@ -17,7 +17,10 @@ public class EffectsTests
         var npc = Game.Find(creature);
         Play.Tap(npc.transform.position.x, npc.transform.position.z);
         Assert.False(npc);
-        Game.HidesThenGoes(Game.Newest(creature == "NPC-Fly" ? "flyExplosion" : "candyExplosion"), 1);
+        var explosion = Game.Newest(creature == "NPC-Fly" ? "flyExplosion" : "candyExplosion");
+        Assert.Equal(0, explosion.GetComponent<Renderer>().material.mainTextureOffset.x);
+        Assert.Equal(0.5f, explosion.GetComponent<Renderer>().material.mainTextureOffset.y);
+        Game.HidesThenGoes(explosion, 1);
 
         for (int frame = 0; frame < 1800 && Game.Count(creature) == 0; frame++)
             Host.Frame();
@@ -40,14 +43,13 @@ public class EffectsTests
         Assert.Equal(0.25f, water.mainTextureScale.x);
 
         Game.Start("level_2");
-        Random.InitState(4);
         var eyes = Game.Look("eyes").material;
         Host.Run(0.45f);
         Assert.Equal(0, eyes.mainTextureOffset.x);
-        // The delay is drawn at random; with this seed it is odd, so the clock does not point at
-        // the last tile again when the pass resumes.
+        // The delay is drawn at random; with the seed that Game.Start sets it is 2 s, a whole
+        // number of passes, and the next pass still plays its tiles.
         bool moved = false;
-        for (int frame = 0; frame < 110; frame++, Host.Frame())
+        for (int frame = 0; frame < 100; frame++, Host.Frame())
             moved |= eyes.mainTextureOffset.x != 0;
         Assert.False(moved);
         for (int frame = 0; frame < 240; frame++, Host.Frame())

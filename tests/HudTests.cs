@@ -32,8 +32,10 @@ public class HudTests
         Host.ApplicationPause(false);
         Host.ApplicationPause(true);
         Host.Run(0.5f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(-4.7f, SidebarX, 2);
+        Play.Tap("_pauseHUD");
         Assert.Equal(1, Time.timeScale);
-        Assert.Equal(-7.35f, SidebarX, 2);
 
         Play.Tap("_sound");
         Assert.Equal(0, PlayerPrefs.GetInt("soundEnabled"));

@@ -62,10 +62,12 @@ public class LevelTests
         Assert.Equal(0, Game.Find("goodguy").GetComponent<Rigidbody>().velocity.magnitude);
 
         Game.StartLevel(2);
-        Host.frameLength = 0.02f;
+        // At a high frame rate most frames run no physics step, the key-up frame among them.
+        Host.frameLength = 1 / 240f;
         Game.PlaceBomb(-6, 1.8f);
         bomb = Game.Find("sceneBomb");
         Play.Key(KeyCode.B);
+        Host.Run(0.02f);
         Assert.False(bomb);
         Assert.True(Game.Find("goodguy").GetComponent<Rigidbody>().velocity.magnitude > 1);
     }

@@ -14,19 +14,21 @@ public class WorldSelectionTests
         Assert.Equal("30", Game.Text("medalCount"));
     }
 
-    /// <summary>At a slow frame rate a drag of 18.5 units keeps the previous jump and ends off a stop.</summary>
+    /// <summary>At a slow frame rate a drag passes 18 units; its snap still ends on the next stop.</summary>
     [Fact]
-    public void AReleaseOneUnitOffAStopSnapsToIt()
+    public void ALongDragSnapsToTheNextStopAndTheStripScrollsOn()
     {
         Game.Start("WorldSelection");
         Host.frameLength = 0.1f;
         Host.Frame();
         var strip = Game.Find("strip").transform;
-        Drag(5, -34);
+        Drag(1, -10);
         Assert.Equal(-9, strip.position.x);
-        Drag(10, -37);
-        Assert.Equal(-27, strip.position.x);
-        Assert.Equal("Level 4", Game.Text("levelTitle"));
+        Drag(10, -83);
+        Assert.Equal(-54, strip.position.x);
+        Assert.Equal("Coming Soon...", Game.Text("levelTitle"));
+        Drag(1, 10);
+        Assert.Equal(-45, strip.position.x);
     }
 
     static void Drag(int moves, float step)

@@ -83,8 +83,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; internal set; } = 1280;
-        public static int height { get; internal set; } = 800;
+        public static int width { get; internal set; }
+        public static int height { get; internal set; }
         public static int sleepTimeout;
     }
 

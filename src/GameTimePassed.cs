@@ -31,7 +31,7 @@ public class GameTimePassed : MonoBehaviour {
 
 			finalTimeOut = string.Format("{0:00} : {1:00} : {2:00}", hours, minutes, seconds);
 
-			GetComponent<TextMesh>().text="" + finalTimeOut;
+			GetComponent<TextMesh>().text=finalTimeOut;
 		}
 
 	}

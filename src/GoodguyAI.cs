@@ -23,7 +23,7 @@ public class GoodguyAI : MonoBehaviour {
 		// next frame.
 		if(transform.position.z < -6 || transform.position.x > 10 || transform.position.x < -10){
 			gameManager.destroyedGoodguy+=1;
-			var _deathSfxObj = Instantiate(deathSfxObj,transform.position,transform.rotation);
+			Instantiate(deathSfxObj,transform.position,transform.rotation);
 			Destroy(gameObject);
 		}
 
@@ -41,7 +41,7 @@ public class GoodguyAI : MonoBehaviour {
 		if(other.gameObject.tag == "waterLevel"){
 			print("dropped in water");
 			gameManager.destroyedGoodguy+=1;
-			var _waterSplash = Instantiate(waterSplash,transform.position,transform.rotation);
+			Instantiate(waterSplash,transform.position,transform.rotation);
 			Destroy(gameObject);
 		}
 	}

@@ -21,11 +21,11 @@ public class HUDlevelObjectives : MonoBehaviour
 			// example, "level_12" gives 12, so Substring(6, 2) reads "12".
 			if(convertToInt(SceneManager.GetActiveScene().name) < 10)
 			{
-				GetComponent<TextMesh>().text = SceneManager.GetActiveScene().name.ToString().Substring(6, 1);
+				GetComponent<TextMesh>().text = SceneManager.GetActiveScene().name.Substring(6, 1);
 			}
 			else
 			{
-				GetComponent<TextMesh>().text = SceneManager.GetActiveScene().name.ToString().Substring(6, 2);
+				GetComponent<TextMesh>().text = SceneManager.GetActiveScene().name.Substring(6, 2);
 			}
 			
 			break;

@@ -21,7 +21,7 @@ public class NPCSpawner : MonoBehaviour
 		if (Time.timeSinceLevelLoad > spawnInterval + incStep)
 		{
 			incStep += spawnInterval;
-			GameObject NPCobject = (GameObject) Instantiate (objectToSpawn, transform.position, Quaternion.Euler(0,180,0));
+			GameObject NPCobject = Instantiate (objectToSpawn, transform.position, Quaternion.Euler(0,180,0));
 			// The tap switch below matches this name, and NPCAnimator reads it to pick crow
 			// motion.
 			NPCobject.name = "NPC-Crow";

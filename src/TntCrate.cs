@@ -34,7 +34,7 @@ public class TntCrate : MonoBehaviour {
 		yield return new WaitForSeconds(explodeDelay);
 		explosionPos = transform.position;
 		colliders = Physics.OverlapSphere(explosionPos,_radius);
-		var explosionFXobj = Instantiate(explosionFX,transform.position,transform.rotation);
+		Instantiate(explosionFX,transform.position,transform.rotation);
 
 		foreach(Collider col in colliders){	
 			if(col){

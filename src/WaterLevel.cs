@@ -7,7 +7,7 @@ public class WaterLevel : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if(other.gameObject.tag == "dropable"){
 			// Random z offset varies where the splash appears.
-			var _waterSplash = Instantiate(waterSplash,other.gameObject.transform.position+new Vector3(0,0,Random.Range(-0.6f,0.6f)),Quaternion.Euler(0,180,0));
+			Instantiate(waterSplash,other.gameObject.transform.position+new Vector3(0,0,Random.Range(-0.6f,0.6f)),Quaternion.Euler(0,180,0));
 			Destroy(other.gameObject);
 		}
 	}

@@ -70,31 +70,31 @@ public class WorldsManager : MonoBehaviour {
 			medalTextLable[1].GetComponent<TextMesh>().text = countEpisodeMedals(6) + "/5";
 		} else {
 			// A locked world shows the medals it needs instead of its progress.
-			medalTextLable[1].GetComponent<TextMesh>().text = " x  " + level_2_unlock_req + string.Empty;
+			medalTextLable[1].GetComponent<TextMesh>().text = " x  " + level_2_unlock_req;
 		}
 
 		if(medals >= level_3_unlock_req) {
 			medalTextLable[2].GetComponent<TextMesh>().text = countEpisodeMedals(11) + "/5";
 		} else {
-			medalTextLable[2].GetComponent<TextMesh>().text = " x  " + level_3_unlock_req + string.Empty;
+			medalTextLable[2].GetComponent<TextMesh>().text = " x  " + level_3_unlock_req;
 		}
 
 		if(medals >= level_4_unlock_req) {
 			medalTextLable[3].GetComponent<TextMesh>().text = countEpisodeMedals(16) + "/5";
 		} else {
-			medalTextLable[3].GetComponent<TextMesh>().text = " x  " + level_4_unlock_req + string.Empty;
+			medalTextLable[3].GetComponent<TextMesh>().text = " x  " + level_4_unlock_req;
 		}
 
 		if(medals >= level_5_unlock_req) {
 			medalTextLable[4].GetComponent<TextMesh>().text = countEpisodeMedals(21) + "/5";
 		} else {
-			medalTextLable[4].GetComponent<TextMesh>().text = " x  " + level_5_unlock_req + string.Empty;
+			medalTextLable[4].GetComponent<TextMesh>().text = " x  " + level_5_unlock_req;
 		}
 
 		if(medals >= level_6_unlock_req) {
 			medalTextLable[5].GetComponent<TextMesh>().text = countEpisodeMedals(26) + "/5";
 		} else {
-			medalTextLable[5].GetComponent<TextMesh>().text = " x  " + level_6_unlock_req + string.Empty;
+			medalTextLable[5].GetComponent<TextMesh>().text = " x  " + level_6_unlock_req;
 		}
 
 	} // Start()

@@ -164,33 +164,33 @@ public class gameManager : MonoBehaviour {
                 // outside 1 to 30 spawn nothing but still start the 20 second wait.
                 if (convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) < 6)
                 {
-                    createdNpc = Instantiate(npc[0], transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                    createdNpc = Instantiate(npc[0], transform.position, Quaternion.Euler(0, 180, 0));
                     createdNpc.name = "NPC-Crow";
 
                 }
                 else if (convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) >= 6 && convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) < 11)
                 {
-                    createdNpc = Instantiate(npc[1], transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                    createdNpc = Instantiate(npc[1], transform.position, Quaternion.Euler(0, 180, 0));
                     createdNpc.name = "NPC-Fly";
                 }
                 else if (convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) >= 11 && convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) < 16)
                 {
-                    createdNpc = Instantiate(npc[1], transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                    createdNpc = Instantiate(npc[1], transform.position, Quaternion.Euler(0, 180, 0));
                     createdNpc.name = "NPC-Fly";
                 }
                 else if (convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) >= 16 && convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) < 21)
                 {
-                    createdNpc = Instantiate(npc[0], transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                    createdNpc = Instantiate(npc[0], transform.position, Quaternion.Euler(0, 180, 0));
                     createdNpc.name = "NPC-Crow";
                 }
                 else if (convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) >= 21 && convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) < 26)
                 {
-                    createdNpc = Instantiate(npc[3], transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                    createdNpc = Instantiate(npc[3], transform.position, Quaternion.Euler(0, 180, 0));
                     createdNpc.name = "NPC-Candy";
                 }
                 else if (convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) >= 26 && convertToInt(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name) < 31)
                 {
-                    createdNpc = Instantiate(npc[2], transform.position, Quaternion.Euler(0, 180, 0)) as GameObject;
+                    createdNpc = Instantiate(npc[2], transform.position, Quaternion.Euler(0, 180, 0));
                     createdNpc.name = "NPC-Alien";
                 }
 
@@ -253,7 +253,7 @@ public class gameManager : MonoBehaviour {
                             bombInSceneCount += 1;
                             bombCount -= 1;
                             // New bombs always appear at this fixed board position.
-                            var clonedBomb = Instantiate(bombObject, new Vector3(5.75f, 1.2F, -3.8F), Quaternion.Euler(0, 180, 0)) as GameObject;
+                            var clonedBomb = Instantiate(bombObject, new Vector3(5.75f, 1.2F, -3.8F), Quaternion.Euler(0, 180, 0));
                             clonedBomb.name = "sceneBomb";
                         }
                         break;

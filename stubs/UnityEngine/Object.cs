@@ -11,8 +11,6 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate<Object>(original, position, rotation);
-
         /// <summary>Copies a game object with its children and components; the copy's root is active.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {

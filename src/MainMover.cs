@@ -37,8 +37,8 @@ public class MainMover : MonoBehaviour {
 		canSlide = true;
 		sliding = false;
 		
-		// -1 keeps the screen from dimming while this menu is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen from dimming while this menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		previousX = transform.position.x;
 		// Starting value only; slideManager overwrites it on each release.

@@ -336,7 +336,7 @@ public class MainMover : MonoBehaviour {
 
 	void checkPlacement(float _pos) {
 
-		int a = 0;
+		int nearestStop = 0;
 
 		// Stops at multiples of 9 are accepted. Positions one unit off a stop are moved to it, for
 		// example -10 goes to -9 and -8 goes to -9.
@@ -346,12 +346,12 @@ public class MainMover : MonoBehaviour {
 		} else {
 			
 			if((transform.position.x + 1) % 9 == 0) {
-				a = (int)transform.position.x + 1;
+				nearestStop = (int)transform.position.x + 1;
 			} else if((transform.position.x - 1) % 9 == 0) {
-				a = (int)transform.position.x - 1;
+				nearestStop = (int)transform.position.x - 1;
 			}
 
-			transform.position = new Vector3(a, transform.position.y, transform.position.z);
+			transform.position = new Vector3(nearestStop, transform.position.y, transform.position.z);
 
 			canSlide = true;
 			sliding = false;

@@ -10,8 +10,8 @@ public class GlobalGameStateManager : MonoBehaviour {
 	bool save = true;
 
 	void Awake(){
-				// Runs first for the game: fixes time step, and sets gravity along -z because the
-				// board lies in the x-y plane.
+				// Runs first for the game: fixes time step, and sets gravity along -z, toward the
+				// water at the bottom of the board, which lies in the x-z plane.
 				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				Time.timeScale = 1;
 				Time.fixedDeltaTime = 0.02f;
